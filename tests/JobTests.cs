@@ -340,8 +340,10 @@ public class JobTests
         using var process = Process.Start(start);
         process.StandardInput.Write(input);
         process.StandardInput.Close();
-        string output = process.StandardOutput.ReadToEnd();
-        process.WaitForExit();
-        return (output, process.ExitCode);
+        if (!process.WaitForExit(30000))
+        {
+            process.Kill();
+        }
+        return (process.StandardOutput.ReadToEnd(), process.ExitCode);
     }
 }
