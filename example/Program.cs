@@ -22,9 +22,9 @@ public static class Program
                 continue;
             }
             int button = Array.FindIndex(manager.CD_BT, b => b != null && b.GetComponent<UIButtonMessage>().functionName == words[0]);
-            if (words.Length == 2 && words[0] == "wait")
+            if (words.Length == 2 && words[0] == "wait" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
             {
-                StartScene.Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
+                StartScene.Wait(seconds);
             }
             else if (words.Length == 2)
             {
@@ -39,6 +39,10 @@ public static class Program
             {
                 Engine.Press("Fire3");
                 Engine.Frame(StartScene.FrameTime);
+            }
+            else if (words[0].StartsWith("card_") && !manager.cardPan.activeSelf)
+            {
+                Console.WriteLine("The unlock card is not shown");
             }
             else if (button >= 0)
             {
