@@ -270,9 +270,11 @@ public class JobTests
     [Fact]
     public void Fire3_ends_the_program_at_once()
     {
-        var (output, exitCode) = Launch(Directory.CreateTempSubdirectory().FullName, "Fire3\nlookHelp\n");
+        string dir = Directory.CreateTempSubdirectory().FullName;
+        var (output, exitCode) = Launch(dir, "Fire3\nlookHelp\n");
         Assert.Single(output.Split('\n'), l => l.StartsWith("---- level"));
         Assert.NotEqual(0, exitCode);
+        Directory.Delete(dir, true);
     }
 
     [Fact]
@@ -292,6 +294,7 @@ public class JobTests
         string dir = Directory.CreateTempSubdirectory().FullName;
         Assert.StartsWith("---- level Start\nname jiyeon ", Launch(dir, "I_04\nGo\n").output);
         Assert.StartsWith("---- level Start\nname soyeon ", Launch(dir, "").output);
+        Directory.Delete(dir, true);
     }
 
     /// <summary>Loads the scene with setStart's values, and what the test writes, before its first frame.</summary>
