@@ -204,7 +204,7 @@ namespace UnityEngine
         internal static readonly List<Routine> routines = new List<Routine>();
         private static readonly HashSet<Component> started = new HashSet<Component>();
         internal static string pressed;
-        public static float time;
+        private static float time;
 
         /// <summary>Ends the scene as LoadLevel does, then puts the level's objects in it and runs their Awake.</summary>
         public static void Load(string level, params GameObject[] objects)
