@@ -226,7 +226,7 @@ namespace UnityEngine
                     started.Add(component);
                     Call(component, "Start");
                 }
-            foreach (var component in Active().SelectMany(o => o.components).ToArray())
+            foreach (var component in ActiveComponents())
                 Call(component, "Update");
             foreach (var routine in routines.ToArray())
                 if (routines.Contains(routine) && routine.due <= time && scene.Contains(routine.owner.gameObject))
@@ -258,8 +258,9 @@ namespace UnityEngine
             Step(routine);
         }
 
-        private static Component[] Unstarted() =>
-            Active().SelectMany(o => o.components).Where(c => !started.Contains(c)).ToArray();
+        private static Component[] ActiveComponents() => Active().SelectMany(o => o.components).ToArray();
+
+        private static Component[] Unstarted() => ActiveComponents().Where(c => !started.Contains(c)).ToArray();
 
         private static void Step(Routine routine)
         {
