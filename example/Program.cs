@@ -80,7 +80,7 @@ public static class Program
             Console.WriteLine($"music panel {Shown(m.BGM_Can)}   category tab BGM_Ca{Array.FindIndex(new[] { m.BGM_Can1, m.BGM_Can2, m.BGM_Can3 }, Green) + 1}   help {Shown(m.help_Pan)}");
         }
         var track = GameObject.FindGameObjectWithTag("BGM");
-        Console.WriteLine($"playing {track?.name ?? "nothing"}   banner {(BannerView.Last.Shown ? "shown" : "hidden")}");
+        Console.WriteLine($"playing {track?.name ?? "nothing"}   banner {(BannerView.Last.Destroyed ? "destroyed" : BannerView.Last.Shown ? "shown" : "hidden")}");
     }
 
     private static UISlicedSprite Sprite(GameObject o) => o.GetComponent<UISlicedSprite>();

@@ -26,4 +26,10 @@ public class ADDMOP : MonoBehaviour
     {
 		bannerView.Show();
 	}
+	// The native ads outlive the scene unless they are destroyed with it.
+	void OnDestroy()
+    {
+		bannerView.Destroy();
+		interstitial.Destroy();
+	}
 }

@@ -206,6 +206,11 @@ public class Start_Manager : MonoBehaviour
             {
                 SP_I[i].GetComponent<UISlicedSprite>().alpha = 0.2f;
             }
+            // Top and bottom cells at slot 32 or above are hidden.
+            if ((index == 1 || index == 2) && i + page * 12 >= 32)
+            {
+                SP_I[i].GetComponent<UISlicedSprite>().alpha = 0f;
+            }
 
             // A locked cell shows the lock icon only for tops and bottoms below slot 32. Locked
             // faces stay dimmed with no lock.

@@ -25,21 +25,25 @@ namespace GoogleMobileAds.Api
         public static BannerView Last;
         public AdRequest Loaded;
         public bool Shown;
+        public bool Destroyed;
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) => Last = this;
 
         public void LoadAd(AdRequest request) => Loaded = request;
         public void Show() => Shown = true;
         public void Hide() => Shown = false;
+        public void Destroy() => Destroyed = true;
     }
 
     public class InterstitialAd
     {
         public static InterstitialAd Last;
         public AdRequest Loaded;
+        public bool Destroyed;
 
         public InterstitialAd(string adUnitId) => Last = this;
 
         public void LoadAd(AdRequest request) => Loaded = request;
+        public void Destroy() => Destroyed = true;
     }
 }

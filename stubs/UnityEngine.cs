@@ -29,7 +29,7 @@ namespace UnityEngine
             return copy;
         }
 
-        public static void Destroy(Object obj) => Engine.scene.Remove((GameObject)obj);
+        public static void Destroy(Object obj) => Engine.Remove((GameObject)obj);
 
         public static void DontDestroyOnLoad(Object target) =>
             (target is Component component ? component.gameObject : (GameObject)target).kept = true;
@@ -146,7 +146,8 @@ namespace UnityEngine
 
         public static void LoadLevel(string name)
         {
-            Engine.scene.RemoveAll(o => !o.kept);
+            foreach (var unloaded in Engine.scene.Where(o => !o.kept).ToArray())
+                Engine.Remove(unloaded);
             loadedLevelName = name;
         }
     }
@@ -241,6 +242,14 @@ namespace UnityEngine
             scene.Add(added);
             foreach (var component in added.components.ToArray())
                 Call(component, "Awake");
+        }
+
+        /// <summary>Takes the object out of the scene and runs its OnDestroy.</summary>
+        internal static void Remove(GameObject removed)
+        {
+            if (scene.Remove(removed))
+                foreach (var component in removed.components.ToArray())
+                    Call(component, "OnDestroy");
         }
 
         internal static bool Call(Component component, string methodName)
