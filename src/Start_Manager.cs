@@ -1089,10 +1089,10 @@ public class Start_Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Derives stats from the top and bottom slots. The base is 5/5/4. zonk = slot/3 is added to
-    /// every stat. piri = slot%3 adds 1 to the third stat, then also to the first (piri ≥ 1), then
-    /// also to the second (piri 2). Finally star level − 1 is added to each stat. Example: top slot
-    /// 7 at level 3 gives zonk 2 and piri 1, so 8/7/7, and then +2 makes 10/9/9.
+    /// Derives stats from the top and bottom slots. The base is 5/5/4. tier = slot/3 is added to
+    /// every stat. bonus = slot%3 adds 1 to the third stat, then also to the first (bonus ≥ 1), then
+    /// also to the second (bonus 2). Finally star level − 1 is added to each stat. Example: top slot
+    /// 7 at level 3 gives tier 2 and bonus 1, so 8/7/7, and then +2 makes 10/9/9.
     /// </summary>
     private void State()
     {
@@ -1103,52 +1103,52 @@ public class Start_Manager : MonoBehaviour
         S[1, 1] = 5;
         S[1, 2] = 4;
 
-        int zonk = sel[1] / 3;
-        int piri = sel[1] % 3;
+        int tier = sel[1] / 3;
+        int bonus = sel[1] % 3;
 
-        if (piri == 0)
+        if (bonus == 0)
         {
-            S[0, 2] = 4 + zonk + 1;
-            S[0, 0] = 5 + zonk;
-            S[0, 1] = 5 + zonk;
+            S[0, 2] = 4 + tier + 1;
+            S[0, 0] = 5 + tier;
+            S[0, 1] = 5 + tier;
         }
-        if (piri == 1)
+        if (bonus == 1)
         {
 
-            S[0, 2] = 4 + zonk + 1;
-            S[0, 0] = 5 + zonk + 1;
-            S[0, 1] = 5 + zonk;
+            S[0, 2] = 4 + tier + 1;
+            S[0, 0] = 5 + tier + 1;
+            S[0, 1] = 5 + tier;
         }
-        if (piri == 2)
+        if (bonus == 2)
         {
 
-            S[0, 2] = 4 + zonk + 1;
-            S[0, 0] = 5 + zonk + 1;
-            S[0, 1] = 5 + zonk + 1;
+            S[0, 2] = 4 + tier + 1;
+            S[0, 0] = 5 + tier + 1;
+            S[0, 1] = 5 + tier + 1;
         }
 
-        int zonk2 = sel[2] / 3;
-        int piri2 = sel[2] % 3;
+        int tier2 = sel[2] / 3;
+        int bonus2 = sel[2] % 3;
 
-        if (piri2 == 0)
+        if (bonus2 == 0)
         {
-            S[1, 2] = 4 + zonk2 + 1;
-            S[1, 0] = 5 + zonk2;
-            S[1, 1] = 5 + zonk2;
+            S[1, 2] = 4 + tier2 + 1;
+            S[1, 0] = 5 + tier2;
+            S[1, 1] = 5 + tier2;
         }
-        if (piri2 == 1)
+        if (bonus2 == 1)
         {
 
-            S[1, 2] = 4 + zonk2 + 1;
-            S[1, 0] = 5 + zonk2 + 1;
-            S[1, 1] = 5 + zonk2;
+            S[1, 2] = 4 + tier2 + 1;
+            S[1, 0] = 5 + tier2 + 1;
+            S[1, 1] = 5 + tier2;
         }
-        if (piri2 == 2)
+        if (bonus2 == 2)
         {
 
-            S[1, 2] = 4 + zonk2 + 1;
-            S[1, 0] = 5 + zonk2 + 1;
-            S[1, 1] = 5 + zonk2 + 1;
+            S[1, 2] = 4 + tier2 + 1;
+            S[1, 0] = 5 + tier2 + 1;
+            S[1, 1] = 5 + tier2 + 1;
         }
 
         // A table value of 99 would add 98 here.
